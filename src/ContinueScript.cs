@@ -4,7 +4,7 @@ using UnityEngine;
 public class ContinueScript : MonoBehaviour {
 
 	public bool continuousScan = true;
-	public OuyaPlayer player = OuyaPlayer.Player1;
+	public OuyaPlayer player = OuyaPlayer.Player01;
 	
 	public virtual void Start () {
 		

@@ -4,7 +4,7 @@ using UnityEngine;
 public class InputHandlerPattern : MonoBehaviour {
 	
 	public bool continuousScan = true;
-	public OuyaPlayer player = OuyaPlayer.Player1;
+	public OuyaPlayer player = OuyaPlayer.Player01;
 	public DeadzoneType deadzoneType = DeadzoneType.Rescaled;
 	public float deadzone = 0.25f;
 	public float triggerThreshold = 0.2f;
