@@ -53,14 +53,14 @@ public class BoulderScript : MonoBehaviour {
 	
 	public virtual void OnCollisionEnter2D (Collision2D colInfo) {
 		
-		if (colInfo.collider.tag == "ground" || colInfo.collider.tag == "Player")
+		if (colInfo.collider.tag == "ground" || colInfo.collider.tag == "player")
 		{
 			animator.SetInteger("explode", 1);
 			// Only the first hit plays the sound and can kill the player; later contacts during
 			// the explosion only bounce.
 			if (!Destroyed)
 				audio.Play();
-      		if (!Destroyed && colInfo.collider.tag == "Player")
+      		if (!Destroyed && colInfo.collider.tag == "player")
       			PlayerScript.dead = true;
       		Destroyed = true;
       		Vector2 velocity = rigidbody2D.velocity;

@@ -37,6 +37,9 @@ public class CreateRock : MonoBehaviour {
 		
 		StartCoroutine(createLargeRock());
 		StartCoroutine(createLava());
+		StartCoroutine(createRock());
+		StartCoroutine(createMeteor());
+		StartCoroutine(createBoulder());
 		
 	}
 	
@@ -52,7 +55,7 @@ public class CreateRock : MonoBehaviour {
 		meteorPos = new Vector3(mainCam.transform.position.x + Random.Range(-5.0f, 30.0f), 15, 0);
 		// Boulders spawn further ahead as the player speeds up, e.g. speed 2 gives 28 units ahead.
 		boulderPos = new Vector3((float)(mainCam.transform.position.x + (20 + PlayerScript.currentSpeed * 4)), Random.Range(5.0f, 15.0f), 0);
-		// no1 and no2 follow the held key but the large-rock delay uses its own fixed range.
+		// no1 and no2 follow the held key and set the large-rock delay.
 		if (Input.GetKey(leftKey))
 		{
 			no1 = 1.5f;
@@ -92,7 +95,7 @@ public class CreateRock : MonoBehaviour {
 		// nothing restarts it here.
 		if (!PlayerScript.paused)
 		{
-			yield return new WaitForSeconds(Random.Range(1.2f, 1.3f));
+			yield return new WaitForSeconds(Random.Range(no1, no2));
 			// Each roll over 0..2 is a coin flip: the first picks which rock, the second its
 			// facing.
 			float randomNumber = Random.Range(0, 2.0f);
@@ -158,8 +161,6 @@ public class CreateRock : MonoBehaviour {
 	
 	public virtual IEnumerator createMeteor () {
 		
-		// createMeteor and createBoulder are never started here, so these chains run only if
-		// started elsewhere.
 		yield return new WaitForSeconds(1);
 		Instantiate(Meteor, meteorPos, rot);
 		resetMeteor();

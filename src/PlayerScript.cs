@@ -233,7 +233,7 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void speedUpLoop()
 	{
-		if (currentSpeed < 0.80f) {StartCoroutine(speedUp());} 
+		if (currentSpeed < 0.80) {StartCoroutine(speedUp());} 
 	}
 
 	/// <summary>

@@ -97,8 +97,7 @@ public class SelectMenu : MonoBehaviour
 	public virtual void OnGUI() {
 		
 	GUI.skin = theSkin;
-	// The label's y also uses the screen x of thePos.
-	GUI.Label(new Rect(camera.WorldToScreenPoint(thePos.transform.position).x, camera.WorldToScreenPoint(thePos.transform.position).x, 500, 500), "Use the D-PAD to speed up/down, and O to jump. Don't fall into the lava, and try to get as far as you can!");
+	GUI.Label(new Rect(camera.WorldToScreenPoint(thePos.transform.position).x, camera.WorldToScreenPoint(thePos.transform.position).y, 500, 500), "Use the D-PAD to speed up/down, and O to jump. Don't fall into the lava, and try to get as far as you can!");
 
 		}
 
