@@ -88,9 +88,9 @@ public static class Program
 	{
 		var at = seen.transform.position;
 		var scale = seen.transform.localScale;
-		var middle = camera.transform.position;
-		float halfHeight = camera.orthographicSize, halfWidth = halfHeight * Screen.width / Screen.height;
-		return Math.Abs(at.x - middle.x) <= halfWidth + Math.Abs(scale.x) / 2
-			&& Math.Abs(at.y - middle.y) <= halfHeight + Math.Abs(scale.y) / 2;
+		var low = camera.ScreenToWorldPoint(new Vector3(0, 0, 0));
+		var high = camera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+		return at.x + Math.Abs(scale.x) / 2 >= low.x && at.x - Math.Abs(scale.x) / 2 <= high.x
+			&& at.y + Math.Abs(scale.y) / 2 >= low.y && at.y - Math.Abs(scale.y) / 2 <= high.y;
 	}
 }

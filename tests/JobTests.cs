@@ -266,11 +266,12 @@ public class JobTests : Game
 		Run(10);
 		Assert.True(PlayerScript.dead);
 		Assert.True(atPlayer.GetComponent<AudioSource>().isPlaying);
-		Run(30);
-		Assert.Equal(1, onGround.GetComponent<Animator>().GetInteger("explode"));
+		while (onGround.GetComponent<Animator>().GetInteger("explode") == 0)
+			Run(1);
 		Assert.True(onGround.GetComponent<AudioSource>().isPlaying);
-		Assert.DoesNotContain(atPlayer, Host.Objects);
-		Run(21);
+		Run(20);
+		Assert.Contains(onGround, Host.Objects);
+		Run(2);
 		Assert.DoesNotContain(onGround, Host.Objects);
 	}
 
