@@ -62,6 +62,15 @@ public abstract class Game : IDisposable
 		return Host.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);
 	}
 
+	// The object is still there after one frame less than this, and gone one frame later.
+	protected static void AssertGoesAfter(GameObject made, int frames)
+	{
+		Run(frames - 1);
+		Assert.Contains(made, Host.Objects);
+		Run(2);
+		Assert.DoesNotContain(made, Host.Objects);
+	}
+
 	protected static string Text(string name)
 	{
 		return Find(name).GetComponent<TextMesh>().text;

@@ -229,10 +229,7 @@ public class JobTests : Game
 	{
 		Load(GamePlay);
 		var rock = Await("Rock(Clone)").made;
-		Run(299);
-		Assert.Contains(rock, Host.Objects);
-		Run(2);
-		Assert.DoesNotContain(rock, Host.Objects);
+		AssertGoesAfter(rock, 300);
 	}
 
 	[Fact]
@@ -246,10 +243,7 @@ public class JobTests : Game
 		var sprite = fire.GetComponent<SpriteRenderer>();
 		Run(5);
 		Assert.Equal(0.5f, sprite.color.a, 0.01);
-		Run(55);
-		Assert.Contains(fire, Host.Objects);
-		Run(2);
-		Assert.DoesNotContain(fire, Host.Objects);
+		AssertGoesAfter(fire, 56);
 	}
 
 	[Fact]
@@ -269,10 +263,7 @@ public class JobTests : Game
 		while (onGround.GetComponent<Animator>().GetInteger("explode") == 0)
 			Run(1);
 		Assert.True(onGround.GetComponent<AudioSource>().isPlaying);
-		Run(20);
-		Assert.Contains(onGround, Host.Objects);
-		Run(2);
-		Assert.DoesNotContain(onGround, Host.Objects);
+		AssertGoesAfter(onGround, 21);
 	}
 
 	[Fact]
