@@ -24,10 +24,9 @@ public class PlayerScript : MonoBehaviour
 	public Rect rect2 = new Rect(0, 0, 300, 100);                
 	public Rect rect3 = new Rect(0, 0, 300, 100);
 	/// <summary>
-	/// Static, so it holds its value across scene reloads; Start reads it again to match the stored
-	/// value.
+	/// Static, so it holds its value across scene reloads; Start reads the stored value.
 	/// </summary>
-	public static int highScore = PlayerPrefs.GetInt("highscore");
+	public static int highScore;
 	public Vector2 offset = new Vector2(0, 0);
 	public double speedOffset = 0;
 	public static double timeyWimey = 1;
@@ -136,13 +135,12 @@ public class PlayerScript : MonoBehaviour
 		else if (rigidbody2D.gravityScale >= 3) {} else {rigidbody2D.gravityScale = rigidbody2D.gravityScale + 0.5f;}
 
 		
-		// Moves a fraction of the way toward the target each frame; with easing 0.5 that fraction
-		// is 2, so the value flips past the target rather than settling.
-		if (Input.GetKey(rightKey) && paused != true) {speedOffset += (0.15f - speedOffset)/easing;} 
+		// Moves the easing fraction of the way toward the target each frame.
+		if (Input.GetKey(rightKey) && paused != true) {speedOffset += (0.15f - speedOffset)*easing;} 
 
-		else if (Input.GetKey(leftKey) && paused != true) {speedOffset += (-0.2f - speedOffset)/easing;}
+		else if (Input.GetKey(leftKey) && paused != true) {speedOffset += (-0.2f - speedOffset)*easing;}
 		
-		else {speedOffset += (0 - speedOffset)/easing;}
+		else {speedOffset += (0 - speedOffset)*easing;}
 
 		if (dead == true) 
 		{

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -229,10 +230,14 @@ namespace UnityEngine
 			set { file = value; values = null; }
 		}
 
+		// As in the engine, a script may not use PlayerPrefs while it is being constructed or its
+		// fields are being initialised.
 		static Dictionary<string, string> Values
 		{
 			get
 			{
+				if (new System.Diagnostics.StackTrace().GetFrames().Any(frame => frame.GetMethod() is ConstructorInfo constructor && typeof(MonoBehaviour).IsAssignableFrom(constructor.DeclaringType)))
+					throw new InvalidOperationException("PlayerPrefs may not be used from a script's constructor or field initializer; use Start");
 				if (values == null)
 					values = File.Exists(file) ? File.ReadAllLines(file).Select(line => line.Split('\t', 2)).ToDictionary(pair => pair[0], pair => pair[1]) : new Dictionary<string, string>();
 				return values;
