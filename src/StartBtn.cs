@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [System.Serializable]
@@ -7,5 +6,5 @@ public class StartBtn : MonoBehaviour
     /// <summary>
     /// Only fires if this object has a collider.
     /// </summary>
-    public virtual void OnMouseDown() => UnityEngine.Application.LoadLevel("GamePlay");
+    public virtual void OnMouseDown() => Application.LoadLevel("GamePlay");
 }
