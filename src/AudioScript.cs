@@ -8,7 +8,7 @@ public class AudioScript : MonoBehaviour {
 		
 		// Resumes playback at the whole second saved last frame; zero after a quit, so a fresh
 		// launch starts from the beginning.
-		audio.time = (float)PlayerPrefs.GetInt("audioTime");
+		audio.time = PlayerPrefs.GetInt("audioTime");
 		
 	}
 	

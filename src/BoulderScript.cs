@@ -18,7 +18,7 @@ public class BoulderScript : MonoBehaviour {
 		// left edge.
 		Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Boulder"), LayerMask.NameToLayer("Walls"), true);
 		bounciness = Random.Range(5f, 6f);
-		animator = (Animator)GetComponent(typeof(Animator));
+		animator = GetComponent<Animator>();
 		
 	}
 	

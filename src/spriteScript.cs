@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [System.Serializable]
@@ -13,7 +12,7 @@ public class spriteScript : MonoBehaviour
     public virtual void Start()
     {
         this.thePlayer = GameObject.FindGameObjectWithTag("player_main");
-        this.animator = (Animator)this.GetComponent(typeof(Animator));
+        this.animator = this.GetComponent<Animator>();
     }
 
     public virtual void Update()
