@@ -23,7 +23,7 @@ public class MoveBG : MonoBehaviour {
 		
 		// Once offset falls below -300 it snaps back to 0, so the background loops; at 0.1 per
 		// frame that is about 3000 frames.
-		if (offset >= -300) {} else 
+		if (offset < -300)
 		{
 		offset = 0;
 		}

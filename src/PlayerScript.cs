@@ -88,7 +88,7 @@ public class PlayerScript : MonoBehaviour
 	if (dead == true && newHigh == true)
 		{
 		scoreText.GetComponent<TextMesh>().text = "";
-		finalScore.GetComponent<TextMesh>().text = "" + "NEW HIGHSCORE: " + score + "ft";
+		finalScore.GetComponent<TextMesh>().text = "NEW HIGHSCORE: " + score + "ft";
 		bestScore.GetComponent<TextMesh>().text = "";
 		}
 
@@ -115,9 +115,8 @@ public class PlayerScript : MonoBehaviour
 	if (paused != true && dead != true){
 			// Forward speed is base speed plus the D-pad nudge, times 30: at 0.5 with no nudge
 			// that is 15.
-			double temp = (currentSpeed + speedOffset)*30; 
 			Vector2 velocity = rigidbody2D.velocity;
-			velocity.x = (float)temp; 
+			velocity.x = (float)((currentSpeed + speedOffset)*30); 
 			rigidbody2D.velocity = velocity;
 		} 
 		if (dead == true) {Vector2 velocity = rigidbody2D.velocity; velocity.x = 0; rigidbody2D.velocity = velocity;} 
@@ -132,7 +131,7 @@ public class PlayerScript : MonoBehaviour
 			audio.Play();
 			}
 
-		else if (rigidbody2D.gravityScale >= 3) {} else {rigidbody2D.gravityScale = rigidbody2D.gravityScale + 0.5f;}
+		else if (rigidbody2D.gravityScale < 3) {rigidbody2D.gravityScale = rigidbody2D.gravityScale + 0.5f;}
 
 		
 		// Moves the easing fraction of the way toward the target each frame.

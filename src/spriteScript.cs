@@ -20,7 +20,7 @@ public class spriteScript : MonoBehaviour
         if (PlayerScript.touchingGround) this.animator.SetInteger("touchingGround", 1);
         else this.animator.SetInteger("touchingGround", 0);
         // Sound plays once, on the first frame score exceeds highScore; a tie does not trigger it.
-        if (!(PlayerScript.score <= PlayerScript.highScore) && !this.playedSound)
+        if (PlayerScript.score > PlayerScript.highScore && !this.playedSound)
         {
             this.audio.Play();
             this.playedSound = true;
