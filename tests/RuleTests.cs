@@ -1,4 +1,4 @@
-// The rules that the jobs rest on and that no job test reaches, grouped by the part they belong to.
+// The rules under what the game does that no play test reaches, grouped by the part they belong to.
 using UnityEngine;
 using Xunit;
 

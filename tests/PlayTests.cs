@@ -1,10 +1,10 @@
-// One test a job, each through the levels as the example builds them.
+// One test for each thing the game does, each through the levels as the example builds them.
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : Game
+public class PlayTests : Game
 {
 	[Fact]
 	public void SplashPlaysTheJingleFadesAndGoesOn()
